@@ -1,0 +1,15 @@
+using System.Threading.Tasks;
+
+namespace Brarovo.Front.Api.DeliveryCourierCode.Interfaces
+{
+    internal interface IHttpCallService
+    { 
+        /// <summary>
+        /// Type arguments come result first, then body type. mediaType defaults to JSON.
+        /// </summary>
+        Task<TResult> PostAsync<TResult, TObjectToSerialize>(
+            TObjectToSerialize objectToSerialize,
+            string endpoint,
+            string mediaType = "application/json");
+    }
+}
