@@ -1,0 +1,30 @@
+using System;
+using Brarovo.Front.Api.DeliveryCourierCode.Interfaces;
+
+namespace Brarovo.Front.Api.DeliveryCourierCode.Services
+{
+    /// <summary>
+    /// Hands every call to the host's log; the Format calls format their text first.
+    /// </summary>
+    internal sealed class LogDeliveryCourierCodePlugin : ILogDeliveryCourierCodePlugin
+    {
+        public void Info(string message) => PluginContext.Log.Info(message);
+        public void InfoFormat(string format, object arg) => Info(string.Format(format, arg));
+        public void InfoFormat(string format, object arg0, object arg1) => Info(string.Format(format, arg0, arg1));
+        public void InfoFormat(string format, object arg0, object arg1, object arg2) => Info(string.Format(format, arg0, arg1, arg2));
+        public void InfoFormat(string format, params object[] args) => Info(string.Format(format, args));
+
+        public void Warn(string message) => PluginContext.Log.Warn(message);
+        public void WarnFormat(string format, object arg) => Warn(string.Format(format, arg));
+        public void WarnFormat(string format, object arg0, object arg1) => Warn(string.Format(format, arg0, arg1));
+        public void WarnFormat(string format, object arg0, object arg1, object arg2) => Warn(string.Format(format, arg0, arg1, arg2));
+        public void WarnFormat(string format, params object[] args) => Warn(string.Format(format, args));
+
+        public void Error(string message) => PluginContext.Log.Error(message);
+        public void Error(string message, Exception exception) => PluginContext.Log.Error(message, exception);
+        public void ErrorFormat(string format, object arg) => Error(string.Format(format, arg));
+        public void ErrorFormat(string format, object arg0, object arg1) => Error(string.Format(format, arg0, arg1));
+        public void ErrorFormat(string format, object arg0, object arg1, object arg2) => Error(string.Format(format, arg0, arg1, arg2));
+        public void ErrorFormat(string format, params object[] args) => Error(string.Format(format, args));
+    }
+}
