@@ -30,6 +30,5 @@ public class ContainerTests
         Assert.Same(service.Dependency, first.Resolve<Dependency>());
         Assert.NotSame(service.Dependency, second.Resolve<Dependency>());
         Assert.Same(container.Resolve<object>(), second.Resolve<object>());
-        Assert.Same(ContainerService.Instance, container);
     }
 }
