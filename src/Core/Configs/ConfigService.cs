@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using System.Xml.Serialization;
-using Brarovo.Front.Api.DeliveryCourierCode.Core.Configs;
 using Brarovo.Front.Api.DeliveryCourierCode.Core.SimpleIoC;
 using Brarovo.Front.Api.DeliveryCourierCode.Interfaces;
 

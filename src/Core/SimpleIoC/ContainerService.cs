@@ -1,5 +1,3 @@
-using System.Collections.Concurrent;
-
 namespace Brarovo.Front.Api.DeliveryCourierCode.Core.SimpleIoC
 {
     public static class ContainerService
