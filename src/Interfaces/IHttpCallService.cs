@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using Brarovo.Front.Api.DeliveryCourierCode.Services;
 
 namespace Brarovo.Front.Api.DeliveryCourierCode.Interfaces
 {
@@ -10,6 +11,6 @@ namespace Brarovo.Front.Api.DeliveryCourierCode.Interfaces
         Task<TResult> PostAsync<TResult, TObjectToSerialize>(
             TObjectToSerialize objectToSerialize,
             string endpoint,
-            string mediaType = "application/json");
+            string mediaType = MediaTypeNames.ApplicationJson);
     }
 }
